@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reactive.Linq;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
@@ -22,7 +23,7 @@ namespace ReactiveTriangles
             var canvas = new Canvas() { Background = Brushes.AliceBlue };
             window.Content = canvas;
 
-            var clicks = from e in Observable.FromEvent<MouseButtonEventArgs>(window, "MouseLeftButtonDown")
+            var clicks = from e in Observable.FromEventPattern<MouseButtonEventArgs>(window, "MouseLeftButtonDown")
                          select e.EventArgs.GetPosition(canvas);
 
             // Each Subscribe attaches its own handler to the window event, so this dot handler and
@@ -41,7 +42,7 @@ namespace ReactiveTriangles
 
             // Groups clicks 1–3, 4–6 and so on without overlap; one or two leftover clicks draw no
             // triangle.
-            var triangles = clicks.BufferWithCount(3);
+            var triangles = clicks.Buffer(3);
 
             triangles.Subscribe(pts =>
                 {
